@@ -1,0 +1,38 @@
+using System;
+using Microsoft.Office.Core;
+
+namespace Office_AddIn
+{
+    /// <summary>
+    /// Holds the command bars and the click delegate for the menu entry. Each inject replaces the
+    /// earlier delegate.
+    /// </summary>
+    public class MenuWrapper
+    {
+        public MenuWrapper(CommandBars menubars)
+        {
+            menubars_ = menubars;
+        }
+
+        public void inject(VOID_DELEGATE voidDlgt)
+        {
+            voidDlgt_ = voidDlgt;
+        }
+
+        /// <summary>
+        /// Throws if inject was never called.
+        /// </summary>
+        void menuCommand_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+        {
+            voidDlgt_();
+        }
+
+        private CommandBars menubars_;
+        private object missing = System.Type.Missing;
+
+        private VOID_DELEGATE voidDlgt_;
+
+        private CommandBarPopup cmdBarControl_;
+        private CommandBarButton menuCommand_;
+    }
+}

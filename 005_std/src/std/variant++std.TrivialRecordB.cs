@@ -1,0 +1,13 @@
+namespace std {
+    [System.Runtime.CompilerServices.NativeCppClass]
+    [Microsoft.VisualC.DebugInfoInPDB]
+    [Microsoft.VisualC.MiscellaneousBits(64)]
+    internal struct TrivialRecordB {
+        /// <summary>
+        /// Assignment does nothing, because the record has no state to copy.
+        /// </summary>
+        [System.Runtime.CompilerServices.SpecialName]
+        public static unsafe void AssignFrom(TrivialRecordB* target, TrivialRecordB* source) {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace std {
+    [System.Runtime.CompilerServices.NativeCppClass]
+    [Microsoft.VisualC.MiscellaneousBits(64)]
+    [Microsoft.VisualC.DebugInfoInPDB]
+    internal struct TrivialRecordG {
+        /// <summary>
+        /// Assignment does nothing, because the record has no state to copy.
+        /// </summary>
+        [System.Runtime.CompilerServices.SpecialName]
+        public static unsafe void AssignFrom(TrivialRecordG* target, TrivialRecordG* source) {
+        }
+    }
+}
