@@ -46,6 +46,7 @@ namespace UserPerm
                 // Errors go only to the Application event log, never to the console, so a failed
                 // run prints nothing.
                 EventLog errorLog = new EventLog("Application");
+                errorLog.Source = "UserPerm";
                 errorLog.WriteEntry("SetPermission error: " + ex.Message);
             }
         }
