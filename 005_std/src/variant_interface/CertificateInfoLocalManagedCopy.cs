@@ -18,9 +18,9 @@ namespace variant_interface
 		public string version;
 		public string publicKey;
 		public string thumbprint;
-		public ValueType validFrom;
-		public ValueType validTo;
-		public ValueType signTime;
+		public DateTime validFrom;
+		public DateTime validTo;
+		public DateTime signTime;
 		public TRI_BOOL valid;
 		public TRI_BOOL expired;
 		public TRI_BOOL revoked;

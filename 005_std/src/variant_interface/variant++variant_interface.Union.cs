@@ -16,21 +16,21 @@ namespace variant_interface {
         [System.Runtime.InteropServices.FieldOffset(1)]
         private bool b_;
         /// <summary>
-        /// Each Set writes its payload and then its tag, so accept dispatches to the last type set.
+        /// Each set writes its payload and then its tag, so accept dispatches to the last type set.
         /// </summary>
-        public void Set([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool b) {
+        public void set([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool b) {
             b_ = b;
             t_ = 3;
         }
-        public void Set(double d) {
+        public void set(double d) {
             d_ = d;
             t_ = 2;
         }
-        public void Set(int i) {
+        public void set(int i) {
             i_ = i;
             t_ = 1;
         }
-        public void Set(string s) {
+        public void set(string s) {
             s_ = s;
             t_ = 0;
         }

@@ -1,0 +1,14 @@
+namespace Cabinet {
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 21644)]
+    [Microsoft.VisualC.MiscellaneousBits(64)]
+    [Microsoft.VisualC.DebugInfoInPDB]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    internal struct CCompress {
+    }
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
+    [Microsoft.VisualC.MiscellaneousBits(64)]
+    [Microsoft.VisualC.DebugInfoInPDB]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    internal struct CUtf7 {
+    }
+}

@@ -1,0 +1,12 @@
+namespace std {
+    [Microsoft.VisualC.MiscellaneousBits(64)]
+    [Microsoft.VisualC.DebugInfoInPDB]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    internal struct PairNodeList {
+        [Microsoft.VisualC.MiscellaneousBits(64)]
+        [Microsoft.VisualC.DebugInfoInPDB]
+        [System.Runtime.CompilerServices.NativeCppClass]
+        internal struct _Node {
+        }
+    }
+}

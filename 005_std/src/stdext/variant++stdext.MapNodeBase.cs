@@ -1,0 +1,14 @@
+namespace stdext {
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
+    [Microsoft.VisualC.MiscellaneousBits(64)]
+    [Microsoft.VisualC.DebugInfoInPDB]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    internal struct MapNodeBase {
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
+        [Microsoft.VisualC.MiscellaneousBits(64)]
+        [Microsoft.VisualC.DebugInfoInPDB]
+        [System.Runtime.CompilerServices.NativeCppClass]
+        internal struct _List_position {
+        }
+    }
+}
