@@ -60,7 +60,7 @@ namespace InfoPath_AddIn
 
         public bool isFieldTypeText(String field)
         {
-            return framework_.getType(field) == variant_interface.TEXTUAL;
+            return framework_.getType(field) == (int)variant_interface.FieldType.STRING;
         }
 
         public void dumpData()
@@ -195,7 +195,7 @@ namespace InfoPath_AddIn
                                                                    object value, int fieldInfo)
         {
             variant_interface.Union u = new variant_interface.Union();
-            int type = variant_interface.UNALLOWED_TYPE;
+            int type = (int)variant_interface.FieldType.UNALLOWED_TYPE;
             // Types other than string, integer, double and boolean keep UNALLOWED_TYPE and an
             // empty Union. A parse failure stores the noValue resource text but keeps the numeric
             // or boolean type.
@@ -204,7 +204,7 @@ namespace InfoPath_AddIn
                 case "xsd:string":
                 case "string":
                     u.set((String)value);
-                    type = variant_interface.TEXTUAL;
+                    type = (int)variant_interface.FieldType.STRING;
                     break;
 
                 case "xsd:integer":
@@ -218,7 +218,7 @@ namespace InfoPath_AddIn
                     {
                         u.set(Properties.Resources.noValue);
                     }
-                    type = variant_interface.INTEGER;
+                    type = (int)variant_interface.FieldType.INT;
                     break;
 
                 case "xsd:double":
@@ -232,7 +232,7 @@ namespace InfoPath_AddIn
                     {
                         u.set(Properties.Resources.noValue);
                     }
-                    type = variant_interface.DOUBLE;
+                    type = (int)variant_interface.FieldType.DOUBLE;
                     break;
 
                 case "xsd:boolean":
@@ -246,7 +246,7 @@ namespace InfoPath_AddIn
                     {
                         u.set(Properties.Resources.noValue);
                     }
-                    type = variant_interface.BOOLEAN;
+                    type = (int)variant_interface.FieldType.BOOLEAN;
                     break;
             }
 
@@ -345,7 +345,7 @@ namespace InfoPath_AddIn
                 // looked up in the schema.
                 if (isBraviTroControlHolder(n))
                 {
-                    fieldInfo = variant_interface.FIELD_IS_BINDING;
+                    fieldInfo = (int)variant_interface.FieldInfoEnum.FROM_ID;
                     type = "string";
                 }
                 else
@@ -365,7 +365,7 @@ namespace InfoPath_AddIn
                             // a string leaf.
                             if (complex != null && complex.childNodes.length > 0 && complex.childNodes.item[0].baseName == "complexType")
                             {
-                                variant_interface.FieldInfo fl = createFieldInfo("string", path + CONSTANTS.PATH_DELIMITER + n.baseName, n.nodeTypedValue, variant_interface.FIELD_IS_LEAVES_WITH_ZERO_CHILD);
+                                variant_interface.FieldInfo fl = createFieldInfo("string", path + CONSTANTS.PATH_DELIMITER + n.baseName, n.nodeTypedValue, (int)variant_interface.FieldInfoEnum.NO_ID);
                                 uv.Add(fl);
                             }
                         }
@@ -376,13 +376,13 @@ namespace InfoPath_AddIn
                             String at = findAttribute(sDOM, attributeExp + attribute.baseName + "']", "type");
                             if (at != null)
                             {
-                                variant_interface.FieldInfo a = createFieldInfo(at, path + CONSTANTS.PATH_DELIMITER + n.baseName + CONSTANTS.PATH_DELIMITER + attribute.baseName, attribute.nodeTypedValue, variant_interface.FIELD_IS_UNKNOWN);
+                                variant_interface.FieldInfo a = createFieldInfo(at, path + CONSTANTS.PATH_DELIMITER + n.baseName + CONSTANTS.PATH_DELIMITER + attribute.baseName, attribute.nodeTypedValue, (int)variant_interface.FieldInfoEnum.NO_ID);
                                 uv.Add(a);
                             }
                         }
                     }
 
-                    fieldInfo = variant_interface.FIELD_IS_UNKNOWN;
+                    fieldInfo = (int)variant_interface.FieldInfoEnum.NO_ID;
                 }
 
                 // Elements with no schema type, and the hidden fields, are not added themselves.
@@ -933,11 +933,11 @@ namespace InfoPath_AddIn
                 {
                     // The method returns UNKNOWN on the first element of r that is missing from l.
                     // An empty r always gives OK.
-                    return variant_interface.UNKNOWN;
+                    return (int)variant_interface.IERRORS.UNKNOWN;
                 }
             }
 
-            return variant_interface.OK;
+            return (int)variant_interface.IERRORS.ALL_OK;
         }
 
         public int import(String path, String file, IList<String> existingSignatures, IList<String> existingFields)
@@ -991,7 +991,7 @@ namespace InfoPath_AddIn
                     int unbindResult = framework_.unbind(signatureWithPath, n.text, "", "", null, "", null);
 
                     // ...to verify the new one.
-                    if (unbindResult != variant_interface.OK)
+                    if (unbindResult != (int)variant_interface.IERRORS.ALL_OK)
                     {
                         return unbindResult;
                     }
@@ -1026,14 +1026,14 @@ namespace InfoPath_AddIn
                     // Every field the signature is bound to must appear in existingFields. Extra
                     // existing fields are allowed.
                     int result = containsAll(existingFields, flatList);
-                    if (result != variant_interface.OK)
+                    if (result != (int)variant_interface.IERRORS.ALL_OK)
                     {
                         return missingFields;
                     }
                 }
             }
 
-            return variant_interface.OK;
+            return (int)variant_interface.IERRORS.ALL_OK;
         }
 
         public int viewBinding()

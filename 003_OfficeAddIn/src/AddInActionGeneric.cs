@@ -61,4 +61,11 @@ namespace Office_AddIn
             msg = s;
         }
     }
+
+    /// <summary>
+    /// Selects the document loading action of IAddInAction; it carries no data.
+    /// </summary>
+    public struct TagTypeLoadGenericDocument
+    {
+    }
 }

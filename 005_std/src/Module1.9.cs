@@ -24,10 +24,10 @@ using variant_interface;
 //     (binary values in base64). A mouse signature has no cert and no value.
 //   previous-signature block (getEncExtraDataBlock; read by unbind):
 //     <extra sig="root\sig1" mouse="1"><previous name="root\sig0"/>...</extra>
-// The signed data is the UTF-8 text of a line "name=value" per bound field (the value in invariant
-// form; "name!" for a field the form lacks), a line "view:" + content per view when the template is
-// signed, and "picture:" + the picture string. The previous signatures' digest covers a line per
-// previous signature block when the binding signs them.
+// The signed data is the UTF-8 text of a line "name=value" per bound field, or per field of a bound
+// group (the value in invariant form; "name!" for a bound name the form lacks), a line "view:" +
+// content per view when the template is signed, and "picture:" + the picture string. The previous
+// signatures' digest covers a line per previous signature block when the binding signs them.
 // Picture strings are the base64 of PNG images. Log lines are "who|when|what".
 internal partial class Module1
 {
@@ -81,22 +81,36 @@ internal partial class Module1
 		return values;
 	}
 
-	internal static string FindValue(Dictionary<string, string> values, string name)
+	// The fields a binding entry covers: the field of that path, the fields under it when it names
+	// a group, or else the field with the same last path segment.
+	internal static List<string> BoundFields(ICollection<string> names, string entry)
 	{
-		string v;
-		if (values.TryGetValue(name, out v))
+		List<string> bound = new List<string>();
+		if (names.Contains(entry))
 		{
-			return v;
+			bound.Add(entry);
+			return bound;
 		}
-		string last = DocumentState.LastSegment(name);
-		foreach (KeyValuePair<string, string> kv in values)
+		foreach (string name in names)
 		{
-			if (DocumentState.LastSegment(kv.Key) == last)
+			if (name.StartsWith(entry + "\\", StringComparison.Ordinal))
 			{
-				return kv.Value;
+				bound.Add(name);
 			}
 		}
-		return null;
+		if (bound.Count == 0)
+		{
+			string last = DocumentState.LastSegment(entry);
+			foreach (string name in names)
+			{
+				if (DocumentState.LastSegment(name) == last)
+				{
+					bound.Add(name);
+					break;
+				}
+			}
+		}
+		return bound;
 	}
 
 	internal static byte[] DataDigest(DocumentState.Binding binding, Dictionary<string, string> values, bool withViews, List<string> views, string picture)
@@ -104,8 +118,15 @@ internal partial class Module1
 		StringBuilder b = new StringBuilder();
 		for (int i = 0; i < binding.Fields.Count; i += 2)
 		{
-			string v = FindValue(values, binding.Fields[i]);
-			b.Append(binding.Fields[i]).Append(v == null ? "!" : "=" + v).Append('\n');
+			List<string> bound = BoundFields(values.Keys, binding.Fields[i]);
+			if (bound.Count == 0)
+			{
+				b.Append(binding.Fields[i]).Append("!\n");
+			}
+			foreach (string name in bound)
+			{
+				b.Append(name).Append('=').Append(values[name]).Append('\n');
+			}
 		}
 		if (withViews)
 		{
@@ -291,7 +312,7 @@ internal partial class Module1
 			}
 			for (int i = 0; i < kv.Value.Fields.Count; i += 2)
 			{
-				if (state.FindField(kv.Value.Fields[i]) == field)
+				if (BoundFields(state.Fields, kv.Value.Fields[i]).Contains(field))
 				{
 					return true;
 				}
@@ -642,7 +663,10 @@ internal partial class Module1
 	internal static unsafe void faj(GenericDocument* a, std.CppValue* b, std.ElementBlock* c, bool d, bool e)
 	{
 		DocumentState.Binding binding = new DocumentState.Binding();
-		binding.Fields.AddRange(GetElementList(c));
+		foreach (string item in GetElementList(c))
+		{
+			binding.Fields.Add(item ?? "");
+		}
 		binding.TemplateSigned = d;
 		binding.PreviousSigned = e;
 		GetDocumentState(a).Bindings[GetCppValueText(b)] = binding;

@@ -32,6 +32,11 @@ namespace InfoPath_AddIn
             this.ip_ = ip;
         }
 
+        public void setDoc(object ip)
+        {
+            this.refreshDocument((XDocument)ip);
+        }
+
         public static void removeFramework(string docURI)
         {
             variant_pp.FrameworkAccessorFactory.removeFrameworkAccessor(docURI);

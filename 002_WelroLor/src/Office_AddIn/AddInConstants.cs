@@ -24,6 +24,30 @@ namespace Office_AddIn
         }
     }
 
+    /// <summary>
+    /// Tag argument of IAddInAction.action; it carries no data.
+    /// </summary>
+    public struct TagTypeLoadGenericDocument { }
+
+    /// <summary>
+    /// Message numbers of IView.publish, and the results of the full audit().
+    /// </summary>
+    public enum TAGTYPE { REDRAW_STAT = 7, CONFIGURE_AS_NORMAL = 8, AUDIT_OK = 9, NO_AUDIT_NEEDED = 10, NO_AUDIT_DOC = 11, SHOW_LOG = 12 }
+
+    public enum IERRORS { ALL_OK = 0, AUDIT_NEEDS_NO_SIG = 0, SAME_VALUE = (int)variant_interface.IERRORS.SAME_VALUE }
+
+    public enum Errors { NO_CURRENT = 1 }
+
+    public struct INTERNAL_ERRORS
+    {
+        public const int DAMAGED_SOLUTION = -200;
+    }
+
+    public struct VALIDATE_ERRORS
+    {
+        public const int BLOCK_NOT_SIGNED = -201;
+    }
+
     public struct CONSTANTS
     {
         /// <summary>

@@ -175,7 +175,7 @@ namespace WelroLor
 
                 // On failure the action is never added to actions_, so a later Init with the same
                 // key builds it again.
-                bool success = action_.action(xDocument_, (Object)null /* useless in InfoPath */);
+                bool success = action_.action(xDocument_, default(TagTypeLoadGenericDocument) /* useless in InfoPath */);
                 if (!success)
                 {
                     xDocument_.UI.Alert("Cannot load " + xDocument_.URI);
@@ -417,9 +417,9 @@ namespace WelroLor
             if ((aLog_ == null) || aLog_.IsDisposed)
             {
                 aLog_ = new AuditLog();
-                aLog_.inject(new AUDIT(action_.audit));
                 aLog_.appendAuditLine("n/a|" + getNowGMT() + "|log initialized", Color.Black);
             }
+            aLog_.inject(new AUDIT(action_.audit));
             aLog_.Visible = false;
         }
 

@@ -4,10 +4,11 @@ using System.Windows.Forms;
 namespace variant_pp
 {
 	/// <summary>
-	/// The print hook: a message filter on this thread's message loop that looks for the host's
-	/// print dialog among the open forms at every message (a window titled "Print" with the buttons Print, Preview and Cancel, as
-	/// ClassifyPrintDialogWindow tells them apart). Print calls printDelegate with 0, Preview with
-	/// 100, Cancel calls nothing. The hook is released once that dialog is closed.
+	/// The print hook: a message filter on this thread's message loop. At every message it looks
+	/// among the open forms for the host's print dialog, a window titled "Print" with the buttons
+	/// Print, Preview and Cancel (the windows PrintDialogHook keeps), and joins its buttons: Print
+	/// calls printDelegate with 0, Preview with 100, Cancel nothing. The hook is released once that
+	/// dialog is closed.
 	/// </summary>
 	partial class FrameworkAccessor : IMessageFilter
 	{

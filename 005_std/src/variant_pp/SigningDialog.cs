@@ -55,7 +55,7 @@ namespace variant_pp
 			pad_.MouseMove += new MouseEventHandler(pad_MouseMove);
 			pad_.MouseUp += new MouseEventHandler(pad_MouseUp);
 
-			int width = Math.Max(pad_.Width, 380);
+			int width = Math.Max(pad_.Width, 420);
 			int y = pad_.Bottom + 10;
 
 			Label certLabel = new Label();
@@ -158,7 +158,7 @@ namespace variant_pp
 			{
 				e.Value = certificate.GetNameInfo(X509NameType.SimpleName, false) + " (issued by "
 					+ certificate.GetNameInfo(X509NameType.SimpleName, true) + ", valid to "
-					+ certificate.NotAfter.ToShortDateString() + ")";
+					+ certificate.NotAfter.ToString("yyyy-MM-dd") + ")";
 			}
 		}
 
