@@ -289,20 +289,29 @@ namespace variant_pp
 		{
 			CertificateInfoLocalManagedCopy info = new CertificateInfoLocalManagedCopy();
 			XElement block = Module1.DecodeBlock(signatureBlock ?? "", "signature");
-			if (block == null)
+			DateTime signTime;
+			if (block == null || !DateTime.TryParse((string)block.Attribute("time"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out signTime))
 			{
 				info.result = (int)IERRORS.BAD_BLOCK;
 				return info;
 			}
 			info.signer = (string)block.Attribute("signer");
-			info.signTime = DateTime.Parse((string)block.Attribute("time"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind).ToLocalTime();
+			info.signTime = signTime.ToLocalTime();
 			byte[] raw = Module1.FromBase64((string)block.Attribute("cert"));
 			if (raw == null || raw.Length == 0)
 			{
 				setMouse(ref info);
 				return info;
 			}
-			setCertificate(ref info, new X509Certificate2(raw));
+			try
+			{
+				setCertificate(ref info, new X509Certificate2(raw));
+			}
+			catch (System.Security.Cryptography.CryptographicException)
+			{
+				info.result = (int)IERRORS.BAD_BLOCK;
+				return info;
+			}
 			if (!String.IsNullOrEmpty(auditTrailBlock) && !String.Equals(auditTrailBlock, info.thumbprint, StringComparison.OrdinalIgnoreCase))
 			{
 				info.valid = TRI_BOOL.TRI_FALSE;
