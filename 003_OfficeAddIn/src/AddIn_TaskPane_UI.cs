@@ -253,8 +253,8 @@ namespace Office_AddIn
         }
 
         /// <summary>
-        /// The path typed in the box, else the one picked in the dialog, which then fills the box.
-        /// Null when the dialog is cancelled.
+        /// The full path typed in the box, else the one picked in the dialog, which then fills the
+        /// box. Null when the dialog is cancelled.
         /// </summary>
         private static String askFile(TextBox box, FileDialog dialog)
         {
@@ -268,7 +268,7 @@ namespace Office_AddIn
                 box.Text = dialog.FileName;
             }
 
-            return box.Text;
+            return Path.GetFullPath(box.Text);
         }
 
         private void save_Click(object sender, EventArgs e)
@@ -296,6 +296,12 @@ namespace Office_AddIn
             String fullPath = askFile(importFile_, new OpenFileDialog());
             if (fullPath == null)
             {
+                return;
+            }
+
+            if (!File.Exists(fullPath))
+            {
+                show(fullPath + " does not exist.");
                 return;
             }
 
