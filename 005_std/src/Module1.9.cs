@@ -390,13 +390,16 @@ internal partial class Module1
 		string last;
 		GetMap((stdext.MapNodeBase*)&a->audit_data.xobj_map).TryGetValue(name, out original);
 		current.TryGetValue(name, out last);
-		bool logged = value != last;
-		if (logged)
+		if (value != last)
 		{
 			AddLogLine(a, "changed " + name + ": '" + last + "' -> '" + value + "'");
 			current[name] = value;
+			state.Reported.Remove(name);
+			return 1;
 		}
-		return logged || value != original ? 1 : (int)IERRORS.SAME_VALUE;
+		// A change since the document copy is reported once more after the call that logged it, so
+		// the caller's second audit of the same edit shows the line, and later audits do not repeat it.
+		return value != original && state.Reported.Add(name) ? 1 : (int)IERRORS.SAME_VALUE;
 	}
 
 	internal static unsafe void ezw(GenericDocument* a)

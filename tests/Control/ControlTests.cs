@@ -164,6 +164,9 @@ namespace Tests.Control
                 f.Doc.ChangeContext(f.Node("quantity"));
                 Assert.Equal(before + 1, SignedForm.AuditLines().Count);
                 Assert.Contains("edited after approval", SignedForm.AuditLines()[before]);
+                f.Doc.ChangeContext(f.Node("title"));
+                f.Doc.ChangeContext(f.Node("quantity"));
+                Assert.Equal(before + 1, SignedForm.AuditLines().Count);
                 return null;
             });
         }

@@ -188,6 +188,8 @@ namespace Tests.Framework
             Assert.Equal(Environment.UserName, line[0]);
             Assert.Contains("root\\name", line[2]);
             Assert.Contains("Bob", line[2]);
+            Assert.Equal(1, fa.audit(Text("name", "Bob"), false));
+            Assert.Equal((int)IERRORS.SAME_VALUE, fa.audit(Text("name", "Bob"), true));
             Assert.Equal(0, fa.audit(Text("root\\note", "x"), true));
             fa.makeDocumentCopy();
             Assert.Equal((int)IERRORS.SAME_VALUE, fa.audit(Text("root\\name", "Bob"), false));
