@@ -282,7 +282,10 @@ namespace Office_AddIn
             storeScreen();
             foreach (String sig in signatures_)
             {
+                // A field that another signature tagged after this screen was last shown leaves it
+                // here, as it would on showing the screen.
                 handler_.setCurrent(sig);
+                handler_.initTree();
                 bindDlgt_(sig, handler_.getBoundedFieldsFromTreeView(),
                     handler_.isTemplateSigned(), handler_.arePreviousSignaturesSigned());
             }

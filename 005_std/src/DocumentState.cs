@@ -37,8 +37,8 @@ internal class DocumentState
 	public X509Certificate2 Certificate;
 	public string Signer;
 	public DateTime SignTime;
-	// Fields whose last logged change audit has already reported a second time.
-	public readonly HashSet<string> Reported = new HashSet<string>();
+	// The field whose change the last audit call logged.
+	public string Logged;
 	// Log lines already written by dumpAuditLog.
 	public int DumpedLines;
 

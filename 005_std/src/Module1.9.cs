@@ -374,32 +374,32 @@ internal partial class Module1
 		a->last_modified = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 	}
 
-	// Audits one field against the document copy (makeDocumentCopy): 1 when it differs (a change
-	// from the last value seen is logged), SAME_VALUE when not, 0 when the field is not signed.
+	// Audits one field against the last value seen: 1 when it differs (the change is logged),
+	// SAME_VALUE when not, 0 when the field is not signed.
 	internal static unsafe int ezu(GenericDocument* a, boost.tuples.TupleBase* b)
 	{
 		DocumentState state = GetDocumentState(a);
 		string name = state.FindField(GetCppValueText((std.CppValue*)b));
+		string logged = state.Logged;
+		state.Logged = null;
 		if (!fam(a) || name == null || !IsSignedField(state, name))
 		{
 			return 0;
 		}
 		string value = FieldDataText((boost.FieldDataBase*)((byte*)b + 72));
 		Dictionary<string, string> current = GetMap((stdext.MapNodeBase*)&a->form_view);
-		string original;
 		string last;
-		GetMap((stdext.MapNodeBase*)&a->audit_data.xobj_map).TryGetValue(name, out original);
 		current.TryGetValue(name, out last);
 		if (value != last)
 		{
 			AddLogLine(a, "changed " + name + ": '" + last + "' -> '" + value + "'");
 			current[name] = value;
-			state.Reported.Remove(name);
+			state.Logged = name;
 			return 1;
 		}
-		// A change since the document copy is reported once more after the call that logged it, so
-		// the caller's second audit of the same edit shows the line, and later audits do not repeat it.
-		return value != original && state.Reported.Add(name) ? 1 : (int)IERRORS.SAME_VALUE;
+		// The call right after the one that logged a change reports it once more, so the caller's
+		// second audit of the same edit shows the line, and later audits do not repeat it.
+		return logged == name ? 1 : (int)IERRORS.SAME_VALUE;
 	}
 
 	internal static unsafe void ezw(GenericDocument* a)

@@ -11,10 +11,9 @@
 //   XDocument.ChangeContext(n)  raises OnContextChange (the user moved to node n).
 //   XDocument.Save()            raises XDocumentBeforeSave and OnSaveRequest, then writes the DOM to URI.
 //   XDocument.PrintOut()        raises XDocumentBeforePrint (the host then shows its print dialog).
-//   XDocument.SolutionFolder    the folder holding the solution's files.
 //   XDocument.View.Updated      raised by ForceUpdate (View.Window is the form's window, as in InfoPath).
-//   Window.Activate(), Window.Close()  raise WindowDeactivate/WindowActivate/XDocumentChange and
-//       XDocumentBeforeClose; Application.Quit() closes every window (as Close), then raises Quit.
+//   Window.Close()              raises XDocumentBeforeClose, then WindowDeactivate/WindowActivate/
+//       XDocumentChange; Application.Quit() closes every window (as Close), then raises Quit.
 //   Window.CommandBars          a Microsoft.Office.Core.CommandBars per window (as object, like InfoPath).
 //   Application.Alerts, ShowAlert, RegisteredSolutions  what UI.Alert and RegisterSolution received.
 using System;
@@ -252,11 +251,6 @@ namespace Microsoft.Office.Interop.InfoPath
 
         public XDocument XDocument { get; private set; }
         public object CommandBars { get; private set; }
-
-        public void Activate()
-        {
-            application.activate(this);
-        }
 
         /// <summary>Raises XDocumentBeforeClose; unless a handler cancelled, closes the form. True when closed.</summary>
         public bool Close()

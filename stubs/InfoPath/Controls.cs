@@ -12,9 +12,6 @@ namespace Microsoft.Office.Interop.InfoPath
     public interface InfoPathControl : IComplexCOMControl
     {
         void Init(InfoPathControlSite pControlSite);
-        void SaveState();
-        void Uninit();
-        void Enable(bool vfEnabled);
     }
 
     public class InfoPathControlSite

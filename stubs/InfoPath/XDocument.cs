@@ -157,7 +157,7 @@ namespace Microsoft.Office.Interop.InfoPath
         public bool IsDirty { get; private set; }
 
         /// <summary>The folder the solution's files are read from (the extracted .xsn for a .xsn).</summary>
-        public string SolutionFolder { get { return folder; } }
+        internal string SolutionFolder { get { return folder; } }
 
         public IXMLDOMDocument CreateDOM()
         {

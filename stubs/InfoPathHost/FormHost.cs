@@ -84,7 +84,7 @@ namespace InfoPathHost
             return made;
         }
 
-        /// <summary>The form's data fields: every element without element children and every attribute, apart from the controls' nodes.</summary>
+        /// <summary>The form's data fields: every element without element children and every attribute but xmlns and xml:*, apart from the controls' nodes.</summary>
         public IList<KeyValuePair<string, IXMLDOMNode>> Fields()
         {
             List<KeyValuePair<string, IXMLDOMNode>> fields = new List<KeyValuePair<string, IXMLDOMNode>>();
@@ -99,6 +99,10 @@ namespace InfoPathHost
         public string Ask(string xpath, string property, string value)
         {
             IXMLDOMNode node = Document.DOM.selectSingleNode(xpath);
+            if (node == null)
+            {
+                throw new ArgumentException("no node at " + xpath);
+            }
             Document.SetNamedNodeProperty(node, property, value);
             Document.Save();
             return Document.GetNamedNodeProperty(node, property, "");

@@ -91,16 +91,29 @@ namespace InfoPathHost
             page.Controls.SetChildIndex(table, 0);
         }
 
-        /// <summary>Node XPath, property name and value; "Ask" sets the property, saves and shows the reply.</summary>
+        /// <summary>
+        /// Node XPath (at first the controls' instruction node), property name and value; "Ask" sets
+        /// the property, saves and shows the reply, or why there is none.
+        /// </summary>
         private static Control scriptRow(FormHost host)
         {
             FlowLayoutPanel row = new FlowLayoutPanel { AutoSize = true };
-            TextBox xpath = new TextBox { Width = 260, Name = "xpath" };
+            TextBox xpath = new TextBox { Width = 260, Text = "//my:STI_08E623D3-BEAD-4BD3-8401-EFF51FD754CE_G", Name = "xpath" };
             TextBox property = new TextBox { Width = 80, Text = "method", Name = "property" };
             TextBox value = new TextBox { Width = 120, Text = "getDocState", Name = "value" };
             Label reply = new Label { AutoSize = true, Name = "reply" };
             Button ask = new Button { Text = "Ask" };
-            ask.Click += (s, e) => reply.Text = host.Ask(xpath.Text, property.Text, value.Text);
+            ask.Click += (s, e) =>
+            {
+                try
+                {
+                    reply.Text = host.Ask(xpath.Text, property.Text, value.Text);
+                }
+                catch (Exception ex)
+                {
+                    reply.Text = ex.Message;
+                }
+            };
             row.Controls.Add(new Label { Text = "Script:", AutoSize = true });
             row.Controls.AddRange(new Control[] { xpath, property, value, ask, reply });
             return row;

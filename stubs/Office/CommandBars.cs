@@ -28,21 +28,13 @@ namespace Microsoft.Office.Core
     {
         private readonly List<CommandBarControl> controls = new List<CommandBarControl>();
 
-        public int Count { get { return controls.Count; } }
-
-        /// <summary>Adds a button, or a popup when Type is msoControlPopup, at the end (or before the 1-based Before).</summary>
+        /// <summary>Adds a button, or a popup when Type is msoControlPopup, at the end.</summary>
         public CommandBarControl Add(object Type = null, object Id = null, object Parameter = null, object Before = null, object Temporary = null)
         {
             CommandBarControl c = Type is MsoControlType && (MsoControlType)Type == MsoControlType.msoControlPopup
                 ? (CommandBarControl)new CommandBarPopup() : new CommandBarButton();
-            c.Parent = this;
-            controls.Insert(Before is int ? (int)Before - 1 : controls.Count, c);
+            controls.Add(c);
             return c;
-        }
-
-        internal void remove(CommandBarControl c)
-        {
-            controls.Remove(c);
         }
 
         public IEnumerator<CommandBarControl> GetEnumerator()
@@ -58,16 +50,8 @@ namespace Microsoft.Office.Core
 
     public class CommandBarControl
     {
-        internal CommandBarControls Parent;
-
         public string Caption { get; set; }
-        public string Tag { get; set; }
         public bool Visible { get; set; } = true;
-
-        public void Delete(object Temporary = null)
-        {
-            Parent.remove(this);
-        }
 
         public virtual void Execute()
         {

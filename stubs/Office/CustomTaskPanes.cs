@@ -72,7 +72,6 @@ namespace Microsoft.Office.Tools
 
         public int Width
         {
-            get { return host == null ? Control.Width : host.Width; }
             set
             {
                 Control.Width = value;
@@ -85,7 +84,6 @@ namespace Microsoft.Office.Tools
 
         public bool Visible
         {
-            get { return Control.Visible; }
             set
             {
                 Control.Visible = value;

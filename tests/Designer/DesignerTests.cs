@@ -247,6 +247,7 @@ namespace Tests.Designer
             messages = Answering(DialogResult.OK, () => Raise(Find<Button>(pane, "save"), "OnClick", EventArgs.Empty));
             Assert.Empty(messages);
             Assert.Contains(app.Alerts, a => a.EndsWith("bound.xsn succesfully created."));
+            Assert.Contains(s.folder + "\\bound.xsn", app.RegisteredSolutions);
             CloseAll();
             saved = s;
             return s;
@@ -405,6 +406,30 @@ namespace Tests.Designer
 
                 Assert.Single(messages);
                 Assert.Contains("(error -3002)", messages[0]);
+            });
+        }
+
+        [Fact]
+        public void SaveLeavesAFieldThatAnotherSignatureTaggedOutOfTheFirst()
+        {
+            OnUi(() =>
+            {
+                List<string> messages;
+                AddIn_TaskPane_UI pane = OpenAndPressMenu(CopySample(), out messages);
+                string[] signatures = Signatures(pane);
+                TreeView tree = ShowScreen(pane, 0);
+                TreeNode field = Fields(tree, signatures).First(n => n.Text == "title");
+                string path = field.FullPath;
+                ClickIcon(tree, field);
+                tree = ShowScreen(pane, 1);
+                Assert.True(Tag(pane, tree, Nodes(tree.Nodes).Single(n => n.FullPath == path)));
+
+                string xsn = Path.Combine(NewDir(), "bound.xsn");
+                Find<TextBox>(pane, "saveFile").Text = xsn;
+                Answering(DialogResult.OK, () => Raise(Find<Button>(pane, "save"), "OnClick", EventArgs.Empty));
+                string log = File.ReadAllText(xsn + "_binder_log.txt");
+                Assert.DoesNotContain(path, log.Substring(0, log.IndexOf("*****BOUND DATA: " + signatures[1])));
+                Assert.Contains(path + "->" + tag, log);
             });
         }
     }

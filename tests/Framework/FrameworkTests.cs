@@ -193,6 +193,9 @@ namespace Tests.Framework
             Assert.Equal(0, fa.audit(Text("root\\note", "x"), true));
             fa.makeDocumentCopy();
             Assert.Equal((int)IERRORS.SAME_VALUE, fa.audit(Text("root\\name", "Bob"), false));
+            Assert.Equal(1, fa.audit(Text("name", "Carol"), true));
+            Assert.Equal(1, fa.audit(Text("name", "Bob"), true));
+            Assert.Equal(1, fa.audit(Text("name", "Bob"), false));
 
             fa.addPrintSaveToLog(3);
             Assert.EndsWith("|preview", fa.getLastAuditLogLine());

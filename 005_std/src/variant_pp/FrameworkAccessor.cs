@@ -136,7 +136,7 @@ namespace variant_pp
 
 		public virtual void writeTo(String file, String s)
 		{
-			File.AppendAllText(Module1.LocalPath(file), s);
+			File.WriteAllText(Module1.LocalPath(file), s);
 		}
 
 		public virtual unsafe int compress(String file, String path, IList<String> files)
