@@ -200,6 +200,7 @@ namespace Tests.Control
         public void ViewSignerCertificateShowsTheCertificateOfACertificateApproval()
         {
             string data = null;
+            bool ink = false;
             run(delegate (SignedForm f)
             {
                 string signer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Framework", "data", "signer.cer");
@@ -216,9 +217,26 @@ namespace Tests.Control
                 });
                 f.Menu("viewToolStripMenuItem");
                 Assert.Equal("2", ask(f, "getSigState", "sig1"));
+                Assert.True(f.Doc.Save());
+                SignedForm g = f.Reopen();
+                try
+                {
+                    Ui.WhenShown("CertificateDialog", delegate (Form d)
+                    {
+                        System.Windows.Forms.Control[] p = d.Controls.Find("picture", true);
+                        ink = p.Length == 1 && Ui.HasInk(((PictureBox)p[0]).Image);
+                        d.Close();
+                    });
+                    g.Menu("viewToolStripMenuItem");
+                }
+                finally
+                {
+                    g.Close();
+                }
                 return null;
             });
             Assert.Contains("CN=BraviTro Test Signer", data);
+            Assert.True(ink);
         }
 
         static string ask(SignedForm f, string method, string sig)
@@ -253,6 +271,9 @@ namespace Tests.Control
                 readVerifier(delegate (string[] rows) { shown = true; });
                 Assert.Equal("True", ask(f, "showAuditTrail", null));
                 Assert.Equal("-1 saved", ask(f, "unknownMethod", null));
+                f.Node("title").text = "changed after approval";
+                Assert.Equal("3", ask(f, "getSigState", "sig1"));
+                Assert.Equal("0", ask(f, "getDocState", null));
                 return null;
             });
             Assert.True(shown);

@@ -247,8 +247,8 @@ namespace InfoPath_AddIn
         }
 
         /// <summary>
-        /// Combines the status of all signatures. Any unsigned block ends the loop, and the whole
-        /// document reports DOC_NOT_SIGNED. If any block is valid with an NCERT status, the result
+        /// Combines the status of all signatures. Any unsigned or invalid block ends the loop, and
+        /// the whole document reports DOC_NOT_SIGNED. If any block is valid with an NCERT status, the result
         /// is NCERT_SIGNED_VALID. Otherwise the result is CCERT_SIGNED_VALID, which is also what an
         /// empty signature list yields.
         /// </summary>
@@ -264,7 +264,7 @@ namespace InfoPath_AddIn
             foreach (string fullSigName in fullSigNames)
             {
                 status = this.framework_.getStatus(fullSigName);
-                if (status == stNotSigned)
+                if (status == stNotSigned || status == (int)variant_interface.DocStatus.SIGNED_INVALID)
                 {
                     aSigTampered = true;
                     break;
@@ -469,7 +469,10 @@ namespace InfoPath_AddIn
             string fullSigName = this.getSignatureWithPath(sig);
             string info = this.getHiddenNodeValue(sig, (int)LOCATION.PEM);
             string thumbprint = this.getHiddenNodeValue(sig, (int)LOCATION.CERT_THUMBPRINT);
-            return (this.framework_.displayCertInfo(info, thumbprint, this.picture_));
+            List<byte> pict = new List<byte>();
+            int gifPos = -1;
+            this.framework_.getStatusInfo(fullSigName, ref gifPos, this.getHiddenNodeValue(sig, (int)LOCATION.COMMITMENT_MESSAGE), pict);
+            return (this.framework_.displayCertInfo(info, thumbprint, pict));
         }
 
         private int getNodeElementIndex(Xml.IXMLDOMNode n)
