@@ -308,7 +308,17 @@ namespace Office_AddIn
                 return;
             }
 
-            int result = importDlgt_(Path.GetDirectoryName(fullPath), Path.GetFileName(fullPath), signatures_, fields_);
+            // The groups above the fields are in the form too, and a binding may hold them.
+            List<String> existingFields = new List<String>(fields_);
+            foreach (String field in fields_)
+            {
+                for (int i = field.LastIndexOf('\\'); i > 0; i = field.LastIndexOf('\\', i - 1))
+                {
+                    existingFields.Add(field.Substring(0, i));
+                }
+            }
+
+            int result = importDlgt_(Path.GetDirectoryName(fullPath), Path.GetFileName(fullPath), signatures_, existingFields);
             if (result != 0)
             {
                 show("The binding of " + fullPath + " cannot be imported (error " + result + ").");

@@ -84,11 +84,31 @@ namespace InfoPathHost
             return made;
         }
 
-        /// <summary>The form's data fields: every element without element children and every attribute but xmlns and xml:*, apart from the controls' nodes.</summary>
+        /// <summary>
+        /// The form's fields as the view shows them: the nodes that the view's controls bind, apart
+        /// from the signature objects, in document order. A binding is relative to the nodes that
+        /// its xsl:template matches.
+        /// </summary>
         public IList<KeyValuePair<string, IXMLDOMNode>> Fields()
         {
+            HashSet<IXMLDOMNode> bound = new HashSet<IXMLDOMNode>();
+            IXMLDOMDocument3 view = (IXMLDOMDocument3)Document.CreateDOM();
+            view.load(firstView());
+            foreach (IXMLDOMNode template in view.getElementsByTagName("xsl:template"))
+            {
+                foreach (IXMLDOMNode context in Document.DOM.selectNodes("//" + template.attributes.getNamedItem("match").text))
+                {
+                    foreach (IXMLDOMNode binding in template.selectNodes(".//*[name() != 'object']/@*[name() = 'xd:binding']"))
+                    {
+                        foreach (IXMLDOMNode node in context.selectNodes(binding.text))
+                        {
+                            bound.Add(node);
+                        }
+                    }
+                }
+            }
             List<KeyValuePair<string, IXMLDOMNode>> fields = new List<KeyValuePair<string, IXMLDOMNode>>();
-            addFields(Document.DOM.documentElement, Document.DOM.documentElement.nodeName, fields);
+            addFields(Document.DOM.documentElement, Document.DOM.documentElement.nodeName, bound, fields);
             return fields;
         }
 
@@ -135,27 +155,25 @@ namespace InfoPathHost
             return Document.View.Window.Close();
         }
 
-        private void addFields(IXMLDOMNode element, string path, List<KeyValuePair<string, IXMLDOMNode>> fields)
+        private void addFields(IXMLDOMNode element, string path, HashSet<IXMLDOMNode> bound, List<KeyValuePair<string, IXMLDOMNode>> fields)
         {
+            if (bound.Contains(element))
+            {
+                fields.Add(new KeyValuePair<string, IXMLDOMNode>(path, element));
+            }
             foreach (IXMLDOMNode a in element.attributes)
             {
-                if (!a.nodeName.StartsWith("xml"))
+                if (bound.Contains(a))
                 {
                     fields.Add(new KeyValuePair<string, IXMLDOMNode>(path + "/@" + a.nodeName, a));
                 }
             }
-            bool leaf = true;
             foreach (IXMLDOMNode child in element.childNodes)
             {
                 if (child.nodeType == DOMNodeType.NODE_ELEMENT)
                 {
-                    leaf = false;
-                    addFields(child, path + "/" + child.nodeName, fields);
+                    addFields(child, path + "/" + child.nodeName, bound, fields);
                 }
-            }
-            if (leaf && !Controls.ContainsValue(element) && element != Document.DOM.documentElement)
-            {
-                fields.Add(new KeyValuePair<string, IXMLDOMNode>(path, element));
             }
         }
 

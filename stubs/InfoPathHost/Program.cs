@@ -1,7 +1,7 @@
 // Stands in for the InfoPath program:
 //   InfoPathHost design <template>                    the Designer add-in with its menu and task pane
 //   InfoPathHost fill <template or .xsn> [form.xml]   fill a form (default form file: Form1.xml here)
-// The fill window shows a text box per data field (entering one is a context change), the
+// The fill window shows a text box per field that the view binds (entering one is a context change), the
 // signature controls of the view, Save, Print, Close, and a "Script" row that sets a named node
 // property and saves, the way a form script asks the controls a question.
 using System;
@@ -65,7 +65,7 @@ namespace InfoPathHost
             return 0;
         }
 
-        /// <summary>A text box per data field; edits go to the DOM, ForceUpdate brings the DOM back.</summary>
+        /// <summary>A text box per field that the view binds; edits go to the DOM, ForceUpdate brings the DOM back.</summary>
         private static void showFields(FormHost host, FlowLayoutPanel page, bool editable)
         {
             TableLayoutPanel table = new TableLayoutPanel { ColumnCount = 2, AutoSize = true };

@@ -179,11 +179,14 @@ namespace Tests.Designer
             return all;
         }
 
-        /// <summary>The screen's nodes that are not in state 0, with their state.</summary>
+        /// <summary>
+        /// The screen's nodes that are not in state 0, with their state. A ticked group's children (2)
+        /// are bound with it and read back as ticked (1), so both count as 1.
+        /// </summary>
         static List<string> Selection(TreeView tree)
         {
             return Nodes(tree.Nodes[0].Nodes).Where(n => n.ImageIndex != 0)
-                .Select(n => n.FullPath + "=" + n.ImageIndex).OrderBy(s => s).ToList();
+                .Select(n => n.FullPath + "=" + (n.ImageIndex == 2 ? 1 : n.ImageIndex)).OrderBy(s => s).ToList();
         }
 
         static string Last(string path)
@@ -216,7 +219,7 @@ namespace Tests.Designer
         }
 
         /// <summary>
-        /// Signature 1 gets a tagged text field and the template flag; signature 2 a plain field; then
+        /// Signature 1 gets a tagged text field and the template flag; signature 2 a plain field and a group; then
         /// Save writes the bound template.
         /// </summary>
         static Saved Save()
@@ -241,6 +244,7 @@ namespace Tests.Designer
             TreeNode plain = Fields(tree, s.signatures).First();
             s.plainField = plain.FullPath;
             ClickIcon(tree, plain);
+            ClickIcon(tree, Nodes(tree.Nodes).Single(n => n.Text == "address"));
             s.selection[s.signatures[1]] = Selection(tree);
 
             Find<TextBox>(pane, "saveFile").Text = s.xsn;

@@ -164,6 +164,10 @@ namespace WelroLor
 
         private void logButton__Click(object sender, EventArgs e)
         {
+            // A modal dialog disables every other window that exists when it opens, so the shared
+            // log, kept hidden since an earlier showing, is enabled again before it shows.
+            log_.Enabled = false;
+            log_.Enabled = true;
             log_.Show();
             log_.BringToFront();
         }
