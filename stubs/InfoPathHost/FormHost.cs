@@ -57,8 +57,7 @@ namespace InfoPathHost
         {
             Assembly controls = Assembly.LoadFrom(Path.Combine(Folder, "WelroLor.dll"));
             List<Control> made = new List<Control>();
-            IXMLDOMDocument3 view = (IXMLDOMDocument3)Document.CreateDOM();
-            view.load(firstView());
+            IXMLDOMDocument3 view = firstView();
             foreach (IXMLDOMNode o in view.getElementsByTagName("object"))
             {
                 IXMLDOMNode classid = o.attributes.getNamedItem("classid");
@@ -92,8 +91,7 @@ namespace InfoPathHost
         public IList<KeyValuePair<string, IXMLDOMNode>> Fields()
         {
             HashSet<IXMLDOMNode> bound = new HashSet<IXMLDOMNode>();
-            IXMLDOMDocument3 view = (IXMLDOMDocument3)Document.CreateDOM();
-            view.load(firstView());
+            IXMLDOMDocument3 view = firstView();
             foreach (IXMLDOMNode template in view.getElementsByTagName("xsl:template"))
             {
                 foreach (IXMLDOMNode context in Document.DOM.selectNodes("//" + template.attributes.getNamedItem("match").text))
@@ -177,10 +175,13 @@ namespace InfoPathHost
             }
         }
 
-        private string firstView()
+        /// <summary>The form's first view (its .xsl), loaded.</summary>
+        private IXMLDOMDocument3 firstView()
         {
             IXMLDOMNode file = Document.Solution.DOM.selectSingleNode("//*[local-name()='view']/*[local-name()='mainpane']/@transform");
-            return file.text;
+            IXMLDOMDocument3 view = (IXMLDOMDocument3)Document.CreateDOM();
+            view.load(file.text);
+            return view;
         }
 
         private static Type controlType(Assembly assembly, string classid)
