@@ -501,10 +501,10 @@ namespace InfoPath_AddIn
         private XDocument getCurrentDocument()
         {
             XDocument xDocument = getCurrentDocumentImpl();
-            if (xDocument == null)
+            // Alerts go through the first open form. When no forms are open, there is none to
+            // alert through.
+            if (xDocument == null && ip_.XDocuments.Count > 0)
             {
-                // Alerts go through the first open form. When no forms are open, XDocuments[0] is
-                // not valid.
                 ip_.XDocuments[0].UI.Alert(Properties.Resources.cantGetCrtDoc);
             }
             return xDocument;
@@ -696,10 +696,13 @@ namespace InfoPath_AddIn
             {
                 // Rid of remaining output... 
                 reader.ReadToEnd();
-                return p.ExitCode;
+                int exitCode = p.ExitCode;
+                p.Dispose();
+                return exitCode;
             }
-            // Now if process didn't exit within 2 seconds, something is wrong.
-    
+            // Now if process didn't exit within 2 seconds, something is wrong: it is stopped.
+            p.Kill();
+            p.Dispose();
             return infoPathError;
         }
 
@@ -714,10 +717,9 @@ namespace InfoPath_AddIn
             String pathWithSlash = path + "\\";
             IList<string> files = docInfo_.getFiles();
             DateTime now = DateTime.Now;
-            // The stamp is built from day, month, year, second and millisecond, with no hour or
-            // minute. Two runs exactly one minute apart in the same second and millisecond produce
-            // the same name. For example, 5 March 2024 at 12:00:07.042 gives "...:5-3-2024-7-42".
-            string now_time = "urn:frm:bound:ralnevio:" + now.Day + "-" + now.Month + "-" + now.Year + "-" + now.Second + "-" + now.Millisecond;
+            // The stamp is built from day, month, year, hour, minute, second and millisecond. For
+            // example, 5 March 2024 at 12:00:07.042 gives "...:5-3-2024-12-0-7-42".
+            string now_time = "urn:frm:bound:ralnevio:" + now.Day + "-" + now.Month + "-" + now.Year + "-" + now.Hour + "-" + now.Minute + "-" + now.Second + "-" + now.Millisecond;
 
             try
             {
@@ -753,11 +755,9 @@ namespace InfoPath_AddIn
                             int indexOfHref = value.IndexOf("href");
                             if (indexOfHref > -1)
                             {
-                                // The attribute is assumed to end with a quote followed by a
-                                // space. The +1 keeps the closing quote inside the removed span.
-                                // If no quote-space follows, IndexOf returns -1, the end becomes
-                                // 0, and Remove gets a negative count.
-                                int indexOfHrefEnd = value.IndexOf("\" ", indexOfHref) + 1;
+                                // The attribute ends at the quote that closes its value. The +1
+                                // keeps the closing quote inside the removed span.
+                                int indexOfHrefEnd = value.IndexOf('"', value.IndexOf('"', indexOfHref) + 1) + 1;
                                 value = value.Remove(indexOfHref, indexOfHrefEnd - indexOfHref);
                             }
 
@@ -766,7 +766,7 @@ namespace InfoPath_AddIn
                             int indexOfName = value.IndexOf("name");
                             if (indexOfName > -1)
                             {
-                                int indexOfNameEnd = value.IndexOf("\" ", indexOfName) + 1;
+                                int indexOfNameEnd = value.IndexOf('"', value.IndexOf('"', indexOfName) + 1) + 1;
                                 value = value.Remove(indexOfName, indexOfNameEnd - indexOfName);
                             }
 
@@ -804,8 +804,9 @@ namespace InfoPath_AddIn
                             break; // WARNING!
 
                         default:
-                            if (file.EndsWith(".js") || file.EndsWith(".vbs")
-                                || file.EndsWith(".dll") || file.EndsWith(".pdb"))
+                            // Only XML files are loaded and saved again; any other file (scripts,
+                            // code, images) is extracted as it is.
+                            if (!file.EndsWith(".xml") && !file.EndsWith(".xsd") && !file.EndsWith(".xsl"))
                             {
                                 // The exe goes through the solution file and extracts the script (or any file) we need.
                                 int res = extractScriptFile(currentDoc.Solution.URI, file, pathWithSlash);
@@ -959,14 +960,17 @@ namespace InfoPath_AddIn
             }
 
             // If any argument is non-null, the data is read from a separate packaged form. Its
-            // sampledata.xml is first extracted into path, and the extraction result is not
-            // checked.
+            // sampledata.xml is first extracted into path; a failed extraction is returned.
             bool fromTheBag = (path != null || file != null || existingSignatures != null || existingFields != null);
 
             IXMLDOMDocument3 sampledata = null;
             if (fromTheBag)
             {
-                extractScriptFile(path + "\\" + file, "sampledata.xml", path);
+                int extractionResult = extractScriptFile(path + "\\" + file, "sampledata.xml", path);
+                if (extractionResult != 0)
+                {
+                    return extractionResult;
+                }
                 sampledata = createDOM(currentDoc, path + "\\sampledata.xml", "my");
             }
             else
@@ -1115,6 +1119,7 @@ namespace InfoPath_AddIn
             }
             catch (Exception e)
             {
+                sendInfo(new Info(e.Message));
                 return false;
             }
         }
@@ -1212,7 +1217,7 @@ namespace InfoPath_AddIn
                     }
                 }
 
-                doc_.UI.Alert(String.Format(Properties.Resources.bagErrorInView, hierarchy.ToString()));
+                doc_.UI.Alert(String.Format(Properties.Resources.bagErrorInView, String.Join(", ", hierarchy)));
                 return null;
             }
 

@@ -39,8 +39,8 @@ namespace InfoPath_AddIn
         }
 
         /// <summary>
-        /// Gives the window a new pane and loads its form into it. The menu goes only to the first
-        /// window's command bars: the UI adds it once. A window loaded last is not loaded again.
+        /// Gives the window a new pane and loads its form into it, and its command bars the menu. A
+        /// window loaded last is not loaded again.
         /// </summary>
         private void load(_XDocument document, Window window)
         {

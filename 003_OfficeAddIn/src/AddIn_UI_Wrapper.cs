@@ -177,14 +177,11 @@ namespace Office_AddIn
         }
 
         /// <summary>
-        /// Adds the menu only once per wrapper. An existing menu entry with the same caption gets
-        /// only its click handler rebound.
+        /// Adds the menu to the current command bars. An existing menu entry with the same caption
+        /// gets only its click handler rebound.
         /// </summary>
         private void addMenu()
         {
-            if (menu_ != null)
-                return;
-
             String menuName = "&BraviTro";
             foreach (CommandBarControl ctrl in bars_.ActiveMenuBar.Controls)
             {

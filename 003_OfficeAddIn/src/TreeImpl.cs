@@ -99,9 +99,9 @@ namespace Office_AddIn
                 {
                     if (n.FullPath == selected_[i])
                     {
-                        // Empty tag text means a plain selection (0). Any text means the field has
-                        // tags (1). A null tag would throw on .Length.
-                        refectchild = selected_[i + 1].Length == 0 ? 0 : 1;
+                        // Empty or null tag text means a plain selection (0). Any text means the
+                        // field has tags (1).
+                        refectchild = String.IsNullOrEmpty(selected_[i + 1]) ? 0 : 1;
                         break;
                     }
                 }

@@ -14,9 +14,7 @@ namespace UserPerm
                 int skip = 0;
                 bool setPermission = true;
 
-                // A lone "-" or "/" makes args[0][1] throw IndexOutOfRangeException, which the
-                // catch below logs instead of printing usage.
-                if (args.Length > 0)
+                if (args.Length > 0 && args[0].Length > 1)
                     if (args[0][0] == '-' || args[0][0] == '/')
                         if (args[0][1] == '?' || args[0][1] == 'h' || args[0][1] == 'H')
                         {
@@ -53,7 +51,12 @@ namespace UserPerm
 
         static void SetPermission(string user, bool set)
         {
-            RegistrySecurity security = new RegistrySecurity();
+            // The key is opened with the rights to read and change its ACL, and the rule is added to
+            // or removed from the ACL it already has. If the key is absent, OpenSubKey returns null
+            // and the next line throws, which Main logs.
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\InfoPath\SolutionsCatalog",
+                RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.ReadPermissions | RegistryRights.ChangePermissions);
+            RegistrySecurity security = key.GetAccessControl();
 
             // The inheritance flags carry the write right down to every subkey and value under the
             // catalog key.
@@ -65,9 +68,6 @@ namespace UserPerm
                 security.AddAccessRule(rule); 
             else security.RemoveAccessRule(rule);
 
-            // The key is opened writable because setting its ACL needs write access. If the key is
-            // absent, OpenSubKey returns null and the next line throws, which Main logs.
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\InfoPath\SolutionsCatalog", true);
             key.SetAccessControl(security);
             key.Close();
         }

@@ -980,8 +980,7 @@ internal partial class Module1
 				_invalid_parameter_noinfo();
 			}
 		}
-		// Despite its name, this returns true when the two node words differ.
-		return (byte)((*(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4)) ? 1 : 0) == 0;
+		return (byte)((*(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4)) ? 1 : 0) != 0;
 	}
 
 	internal unsafe static void* ReleaseCertificateHandle(CertificateInfoLocalCopy* a, uint b)

@@ -263,7 +263,7 @@ internal partial class Module1 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CompareIntDouble(FieldDataComparer* comparer, int* left, double* right) {
         int result;
-        if (*left == *(int*)right) {
+        if (*left == *right) {
             result = 0;
         } else {
             result = 1;
@@ -293,7 +293,7 @@ internal partial class Module1 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CompareDoubleInt(FieldDataComparer* comparer, double* left, int* right) {
         int result;
-        if (*left != *(double*)right) {
+        if (*left != *right) {
             result = 1;
         } else {
             result = 0;

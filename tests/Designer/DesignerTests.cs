@@ -316,7 +316,12 @@ namespace Tests.Designer
                     Assert.Empty(Selection(tree));
                 }
                 Assert.True(Find<Button>(pane, "save").Enabled);
+
+                // A second form opened beside the first gets the menu in its own window too.
+                Assert.True(OpenAndPressMenu(CopySample(), out messages).Visible);
             });
+            // With no form open, an action finds no form.
+            OnUi(() => Assert.False(AddInAction.getAddInActionInstance(app).isBound()));
         }
 
         [Fact]
@@ -349,6 +354,33 @@ namespace Tests.Designer
                     Assert.Contains("*****BOUND DATA: " + sig + "*****", log);
                 Assert.Contains(s.taggedField + "->" + tag, log);
                 Assert.Contains(s.plainField + "->", log);
+            });
+        }
+
+        [Fact]
+        public void SaveCopiesAFileOfTheTemplateThatIsNotXmlAsItIs()
+        {
+            OnUi(() =>
+            {
+                string template = CopySample();
+                byte[] logo = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 1, 2, 3 };
+                File.WriteAllBytes(Path.Combine(template, "logo.png"), logo);
+                XmlDocument manifest = Load(Path.Combine(template, "manifest.xsf"));
+                XmlElement entry = manifest.CreateElement("xsf", "file", manifest.DocumentElement.NamespaceURI);
+                entry.SetAttribute("name", "logo.png");
+                manifest.GetElementsByTagName("xsf:files")[0].AppendChild(entry);
+                manifest.Save(Path.Combine(template, "manifest.xsf"));
+                string source = Path.Combine(NewDir(), "logo.xsn");
+                Run("gcab", "-c -n \"" + source + "\" " + string.Join(" ", Directory.GetFiles(template).Select(f => "\"" + f + "\"")));
+                List<string> messages;
+                AddIn_TaskPane_UI pane = OpenAndPressMenu(source, out messages);
+
+                string xsn = Path.Combine(NewDir(), "bound.xsn");
+                Find<TextBox>(pane, "saveFile").Text = xsn;
+                Assert.Empty(Answering(DialogResult.OK, () => Raise(Find<Button>(pane, "save"), "OnClick", EventArgs.Empty)));
+                string files = NewDir();
+                Run("cabextract", "-q -F logo.png -d \"" + files + "\" \"" + xsn + "\"");
+                Assert.Equal(logo, File.ReadAllBytes(Path.Combine(files, "logo.png")));
             });
         }
 
