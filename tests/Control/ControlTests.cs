@@ -10,12 +10,12 @@ namespace Tests.Control
 {
     public class ControlTests
     {
-        static string run(Func<SignedForm, string> body)
+        static string run(Func<SignedForm, string> body, bool chained = false)
         {
             string result = null;
             Ui.Run(delegate ()
             {
-                SignedForm f = new SignedForm();
+                SignedForm f = new SignedForm(chained);
                 try
                 {
                     result = body(f);
@@ -150,6 +150,29 @@ namespace Tests.Control
                 Assert.False(Ui.HasInk(f.Signature.BackgroundImage));
                 return null;
             });
+        }
+
+        /// <summary>
+        /// sig2, approved first through the other control, also signs sig1's approval, so approving
+        /// sig1 puts sig2 out of sync and this control's verification undoes it.
+        /// </summary>
+        [Fact]
+        public void VerifyUndoesAnOutOfSyncApprovalOfTheOtherControl()
+        {
+            string[] rows = null;
+            run(delegate (SignedForm f)
+            {
+                SigningDialogDriver.Answer(100, true);
+                Ui.Click(f.Second, MouseButtons.Left);
+                Assert.Equal(Environment.UserName, f.Node("street").text);
+                int alerts = SignedForm.App.Alerts.Count;
+                f.Approve();
+                readVerifier(delegate (string[] r) { rows = r; });
+                Ui.Click(f.Signature, MouseButtons.Left);
+                Assert.Equal(alerts, SignedForm.App.Alerts.Count);
+                return null;
+            }, true);
+            Assert.Contains("sig2||Not approved", rows);
         }
 
         [Fact]

@@ -34,7 +34,11 @@ namespace Tests.Control
         public readonly Form Frame;
         public readonly variant_interface.IFrameworkAccessor Framework;
 
-        public SignedForm() : this(boundTemplate())
+        /// <summary>
+        /// With chained, sig2 also signs the earlier signature sig1 and fills the autotext field
+        /// "street" with its signer.
+        /// </summary>
+        public SignedForm(bool chained = false) : this(boundTemplate(chained))
         {
         }
 
@@ -67,12 +71,12 @@ namespace Tests.Control
             return new SignedForm(Dir);
         }
 
-        static string boundTemplate()
+        static string boundTemplate(bool chained)
         {
             string dir = Path.Combine(Path.GetTempPath(), "control-" + Guid.NewGuid().ToString("N"));
             string template = Path.Combine(dir, "template");
             copy(findSample(), template);
-            bind(template, Path.Combine(dir, "design.xml"));
+            bind(template, Path.Combine(dir, "design.xml"), chained);
             return dir;
         }
 
@@ -169,7 +173,7 @@ namespace Tests.Control
         /// "city" with its signer), and the hidden fields go into sampledata.xml (with the
         /// bindings), template.xml and myschema.xsd.
         /// </summary>
-        static void bind(string template, string designUri)
+        static void bind(string template, string designUri, bool chained)
         {
             XDocument design = App.XDocuments.Open(template, designUri);
             IXMLDOMNode sig1 = design.DOM.getElementsByTagName("my:sig1")[0];
@@ -186,10 +190,10 @@ namespace Tests.Control
                     if (!sigs.Contains(field))
                     {
                         pairs.Add(field);
-                        pairs.Add(sig.EndsWith("sig1") && field.EndsWith("city") ? "<Signer>" : "");
+                        pairs.Add((sig.EndsWith("sig1") && field.EndsWith("city")) || (chained && sig.EndsWith("sig2") && field.EndsWith("street")) ? "<Signer>" : "");
                     }
                 }
-                fw.bind(sig, pairs, false, false);
+                fw.bind(sig, pairs, false, chained && sig.EndsWith("sig2"));
                 string bound = null;
                 Xunit.Assert.Equal(0, fw.bind(sig, ref bound));
                 bindings[sig.Substring(sig.LastIndexOf('\\') + 1)] = bound;

@@ -375,10 +375,8 @@ namespace InfoPath_AddIn
             System.Drawing.Bitmap bmp = null;
             try
             {
-                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(bytes))
-                {
-                    bmp = System.Drawing.Image.FromStream(ms) as System.Drawing.Bitmap;
-                }
+                // The stream is not disposed: GDI+ reads it for as long as the image lives.
+                bmp = System.Drawing.Image.FromStream(new System.IO.MemoryStream(bytes)) as System.Drawing.Bitmap;
             }
             catch (System.Exception)
             {
@@ -1044,7 +1042,7 @@ namespace InfoPath_AddIn
             Xml.IXMLDOMDocument3 dom = createDOM(this.ip_, "sampledata.xml", "my");
             string qualifiedSig = Office_AddIn.CONSTANTS.getQualifiedName(sig);
             Xml.IXMLDOMNode bindNode = this.getHiddenNode(dom, qualifiedSig, (int)LOCATION.BINDING);
-            if ((bindNode.text == null) || (bindNode.text.Length == 0))
+            if ((bindNode == null) || (bindNode.text == null) || (bindNode.text.Length == 0))
             {
                 return (false);
             }
@@ -1490,7 +1488,7 @@ namespace InfoPath_AddIn
         /// a flat list of pairs, field name then template, so entry i is a field and entry i + 1 is
         /// its template. Pairs with an empty field or template are skipped. When signing, the
         /// current field text is saved in undoMap_; when undoing, that saved text is written back
-        /// and no template is parsed.
+        /// (a field with none saved is left empty) and no template is parsed.
         /// </summary>
         private bool handleAutoTextFields(bool isUndo, string sig, string sigBlock, variant_interface.CertificateInfoLocalManagedCopy c)
         {
@@ -1527,7 +1525,7 @@ namespace InfoPath_AddIn
                     // Clean autotext field before writing.
                     lst[0].text = "";
                     // Write authotext fields.
-                    string parsed = (isUndo) ? this.undoMap_[field] : "";
+                    string parsed = (isUndo && this.undoMap_.ContainsKey(field)) ? this.undoMap_[field] : "";
                     int pxy = 0;
                     // Expands each <Token> through mapAutoText and copies the text between tokens
                     // verbatim. For example, "Signed by <Signer> on <Date>" becomes "Signed by " +
@@ -1583,8 +1581,9 @@ namespace InfoPath_AddIn
         /// <summary>
         /// Order matters here. Autotext fields are written before the form data is collected, so
         /// the filled-in values become part of the signed content. Only after every hidden slot has
-        /// been written is the block marked signed. A failing hidden-node write means the form
-        /// lacks the expected slots and is reported as DAMAGED_SOLUTION.
+        /// been written is the block marked signed. A failing framework step puts the autotext
+        /// fields back. A failing hidden-node write means the form lacks the expected slots and is
+        /// reported as DAMAGED_SOLUTION.
         /// </summary>
         private int doSigningProcess(string signatureBlock, int X, int Y, int dlgX, int dlgY)
         {
@@ -1609,6 +1608,7 @@ namespace InfoPath_AddIn
                                                                previousSignaturesParam);
             if (ret != (int)Office_AddIn.IERRORS.ALL_OK)
             {
+                this.undoAutoTextFields(signatureBlockName, signatureBlock);
                 return (ret);
             }
 
@@ -1636,11 +1636,17 @@ namespace InfoPath_AddIn
                                                    dlgHolder);
             if (ret != (int)Office_AddIn.IERRORS.ALL_OK)
             {
+                this.undoAutoTextFields(signatureBlockName, signatureBlock);
                 return (ret);
             }
 
             string encBlock = null;
             ret = this.framework_.getEncExtraDataBlock(ref encBlock);
+            if (ret != (int)Office_AddIn.IERRORS.ALL_OK)
+            {
+                this.undoAutoTextFields(signatureBlockName, signatureBlock);
+                return (ret);
+            }
 
             try
             {
